@@ -1,0 +1,9 @@
+namespace BookInfoCollection.JoyoRank
+{
+	public class Class1
+	{
+		public Class1()
+		{
+		}
+	}
+}
