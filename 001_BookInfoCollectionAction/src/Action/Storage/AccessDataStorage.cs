@@ -67,10 +67,10 @@ namespace BookInfoCollection.Action.Storage
                             vals.Append("'");
                             if (dataItem.Name == "CheapPrice")
                             {
-                                if (dataItem.Value.ToString() == "") vals.Append("0"); else vals.Append(Util.FormatSql(dataItem.Value.ToString()));
+                                if (dataItem.Value.ToString() == "") vals.Append("0"); else vals.Append(DraraRia.Common.Util.FormatSql(dataItem.Value.ToString()));
                             }
                             else
-                                vals.Append(Util.FormatSql(dataItem.Value.ToString()));
+                                vals.Append(DraraRia.Common.Util.FormatSql(dataItem.Value.ToString()));
                             vals.Append("'");
                         }
                     }
@@ -82,9 +82,9 @@ namespace BookInfoCollection.Action.Storage
                     fields.Append(",Reserve1");
                     fields.Append(",Reserve4");
                     vals.Append(",'" + DateTime.Now.ToString("yyyy-MM-dd") + "'");
-                    vals.Append(",'" + Util.FormatSql(O_CollectionItem.CategoryText ?? "") + "'");
-                    vals.Append(",'" + Util.FormatSql(taobaoCategoryID ?? "") + "'");
-                    vals.Append(",'" + Util.FormatSql(this.ImagePathFlag ?? "") + "'");
+                    vals.Append(",'" + DraraRia.Common.Util.FormatSql(O_CollectionItem.CategoryText ?? "") + "'");
+                    vals.Append(",'" + DraraRia.Common.Util.FormatSql(taobaoCategoryID ?? "") + "'");
+                    vals.Append(",'" + DraraRia.Common.Util.FormatSql(this.ImagePathFlag ?? "") + "'");
                     sql += " ( ";
                     sql += fields.ToString();
                     sql += " ) values ( ";

@@ -28,7 +28,7 @@ namespace BookInfoCollection.Action.Storage
 		{
 			switch(m_NowDataStorageType)
 			{
-				case DataStorageType.CSV :
+				case DataStorageType.Csv :
 					return new CsvDataStorage(m_DataUnitAL);
 
                 case DataStorageType.Access:

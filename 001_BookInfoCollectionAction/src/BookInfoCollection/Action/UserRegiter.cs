@@ -1,7 +1,6 @@
 using System;
 using DraraRia.Common;
 using System.Configuration;
-using BookInfoCollection.Common;
 
 namespace BookInfoCollection.Action
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using DraraRia.Common;
 using BookInfoCollection.Template;
-using BookCollection.Common;
 
 namespace BookInfoCollectionJoyoRank
 {

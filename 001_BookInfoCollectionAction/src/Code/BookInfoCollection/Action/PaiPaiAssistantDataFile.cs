@@ -28,6 +28,7 @@ namespace BookInfoCollection.Action
             m_AssistantDataFileName = assistantDataFileName;
             m_DataSourceDT = CsvStreamReader.GetDataFromCSV(Util.GetFilePath(m_DataSourceFileName), Util.GetFileName(m_DataSourceFileName)).Tables[0];
             m_AssistantTemplateDT = CsvStreamReader.GetDataFromCSV(Util.GetFilePath(m_AssistantTemplateFileName), Util.GetFileName(m_AssistantTemplateFileName)).Tables[0];
+            m_EndPos = m_DataSourceDT.Rows.Count - 1;
         }
         public PaiPaiAssistantDataFile(DataTable dataSourceDT, string assistantTemplateFileName, string assistantDataFileName)
         {

@@ -175,6 +175,20 @@ namespace BookInfoCollection.Action
 
 
         /// <summary>
+        /// 下载文件（经过 WebRequest 的默认代理）保存到指定的全路径
+        /// </summary>
+        /// <param name="url">文件地址</param>
+        /// <param name="fileName">本地文件名</param>
+        /// <param name="fullPath">保存的全路径</param>
+        public static void DownloadFile(string url, string fileName, string fullPath)
+        {
+            using (System.Net.WebClient nowWebClient = new System.Net.WebClient())
+            {
+                nowWebClient.DownloadFile(url, fullPath);
+            }
+        }
+
+        /// <summary>
         /// 调用浏览器访问URL
         /// </summary>
         /// <param name="url"></param>

@@ -3,7 +3,6 @@ using System.Data;
 using DraraRia.Common.CsvLib;
 using System.Configuration;
 using System.Text.RegularExpressions;
-using BookCollection.Common;
 using DraraRia.Common;
 
 namespace BookInfoCollection.Action
@@ -40,6 +39,7 @@ namespace BookInfoCollection.Action
 
             //读取模版文件
             m_AssistantTemplateDT = CsvStreamReader.GetDataFromCSV(Util.GetFilePath(m_AssistantTemplateFileName), Util.GetFileName(m_AssistantTemplateFileName)).Tables[0];
+            m_EndPos = m_DataSourceDT.Rows.Count - 1;
         }
 
         public TaobaoAssistantDataFile(DataTable dataSourceDT, string assistantTemplateFileName, string assistantDataFileName)
