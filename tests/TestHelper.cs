@@ -4,6 +4,8 @@ using System.IO;
 using BookInfoCollection.Action;
 using BookInfoCollection.Action.Object;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BookInfoCollection.Tests
 {
 	/// <summary>
