@@ -460,7 +460,7 @@ namespace BookInfoCollection.Action.Collection
 					}
 					finally 
 					{
-						if(requireAdd) 
+						if(requireAdd && tmpDataAL.Count > 0) 
 						{
 							m_DataAL.Add(tmpDataAL);
 						}
