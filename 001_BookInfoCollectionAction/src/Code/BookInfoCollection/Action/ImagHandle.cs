@@ -85,6 +85,7 @@ namespace DraraRia.Common
         {
             for (int i = 0; i < fileList.Count; i++)
             {
+                fileList[i] = fileList[i].ToString().Replace('\\', Path.DirectorySeparatorChar); //GDI+ 看不到 MONO_IOMAP
                 FileInfo file = new FileInfo(fileList[i].ToString());
                 int length = (int)file.Length;
                 if (length > m_MaxLength)
@@ -130,6 +131,7 @@ namespace DraraRia.Common
         {
             for (int i = 0; i < fileList.Count; i++)
             {
+                fileList[i] = fileList[i].ToString().Replace('\\', Path.DirectorySeparatorChar); //GDI+ 看不到 MONO_IOMAP
                 Bitmap loadImage = new Bitmap(fileList[i].ToString());
                 Bitmap adImage = new Bitmap(loadImage);
                 Graphics g = Graphics.FromImage(adImage);
