@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using BookInfoCollection.Action;
 using BookInfoCollection.Action.Collection;
+using BookInfoCollection.Action.Storage;
 using BookInfoCollection.Template;
 using Global = BookInfoCollection.Action.Global;
 
@@ -56,6 +57,35 @@ namespace BookInfoCollection.Tests
 			System.Data.DataRow website = new WebsiteList().GetWebsiteInfo(websiteID).Rows[0];
 			Assembly websiteAssembly = Assembly.LoadFrom(Path.Combine(Global.ExePath, website["AssemblyName"].ToString()));
 			return ((IWebsiteTemplate)websiteAssembly.CreateInstance(website["WebsiteTemplate"].ToString())).GetCollectionControl();
+		}
+
+		/// <summary>
+		/// 像用户一样：选择一种搜索，填入搜索词
+		/// </summary>
+		public static UCCollectionCondition Search(string websiteID, string radio, string textBox, string word)
+		{
+			UCCollectionCondition control = GetControl(websiteID);
+			Field<RadioButton>(control, "rdoName").Checked = false;
+			Field<RadioButton>(control, radio).Checked = true;
+			Field<TextBox>(control, textBox).Text = word;
+			return control;
+		}
+
+		/// <summary>
+		/// 把采集到的书存入 tb_BookInfo，并检查每本书的值
+		/// </summary>
+		public static void SaveAndCheck(ArrayList books, string word, string column, string imagePattern)
+		{
+			new AccessDataStorage(books).Save(Global.DataTableName, "50005701");
+			foreach (ArrayList book in books)
+			{
+				Xunit.Assert.Contains(word, Value(book, column));
+				System.Data.DataTable saved = Global.GetDBOperator().Query("select BookName, Code, BookLocalImgName from tb_BookInfo where Url = '"
+					+ Value(book, "Url") + "' and CollectionDate = '" + DateTime.Now.ToString("yyyy-MM-dd") + "'").Tables[0];
+				Xunit.Assert.Equal(Value(book, "BookName"), saved.Rows[0]["BookName"]);
+				Xunit.Assert.Matches("^978\\d{10}$", saved.Rows[0]["Code"].ToString());
+				Xunit.Assert.Matches(imagePattern, saved.Rows[0]["BookLocalImgName"].ToString());
+			}
 		}
 
 		/// <summary>

@@ -19,25 +19,10 @@ namespace BookInfoCollection.Tests
 		[InlineData("rdoPressName", "txtPressName", "中华书局", "PressName", 2)]
 		public void SearchSavesTheFoundBooks(string radio, string textBox, string word, string column, int count)
 		{
-			UCCollectionCondition control = BookSite.GetControl("1");
-			BookSite.Field<RadioButton>(control, "rdoName").Checked = false;
-			BookSite.Field<RadioButton>(control, radio).Checked = true;
-			BookSite.Field<TextBox>(control, textBox).Text = word;
+			UCCollectionCondition control = BookSite.Search("1", radio, textBox, word);
 			ArrayList books = BookSite.Collect(control.GetCollectionTemplate(), 20, true);
-
 			Assert.Equal(count, books.Count);
-			AccessDataStorage storage = new AccessDataStorage(books);
-			storage.Save(Global.DataTableName, "50005701");
-			foreach (ArrayList book in books)
-			{
-				Assert.Contains(word, BookSite.Value(book, column));
-				DataTable saved = Global.GetDBOperator().Query("select BookName, Author, PressName, Code, BookLocalImgName, cstr(CheapPrice) as CheapPrice from tb_BookInfo where Url = '"
-					+ BookSite.Value(book, "Url") + "' and CollectionDate = '" + DateTime.Now.ToString("yyyy-MM-dd") + "'").Tables[0];
-				Assert.NotEmpty(saved.Rows);
-				Assert.Equal(BookSite.Value(book, "BookName"), saved.Rows[0]["BookName"]);
-				Assert.Matches("^978\\d{10}$", saved.Rows[0]["Code"].ToString());
-				Assert.Matches("^(\\d+_b|NOImage)\\.jpg$", saved.Rows[0]["BookLocalImgName"].ToString());
-			}
+			BookSite.SaveAndCheck(books, word, column, "^(\\d+_b|NOImage)\\.jpg$");
 		}
 
 		[Fact]

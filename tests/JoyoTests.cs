@@ -30,25 +30,12 @@ namespace BookInfoCollection.Tests
 		[InlineData("rdoPressName", "txtPressName", "中华书局", "PressName", 2)]
 		public void SearchSavesTheFoundBooks(string radio, string textBox, string word, string column, int count)
 		{
-			UCCollectionCondition control = BookSite.GetControl("3");
-			BookSite.Field<RadioButton>(control, "rdoName").Checked = false;
-			BookSite.Field<RadioButton>(control, radio).Checked = true;
-			BookSite.Field<TextBox>(control, textBox).Text = word;
+			UCCollectionCondition control = BookSite.Search("3", radio, textBox, word);
 			O_CollectionTemplate template = control.GetCollectionTemplate();
 			Assert.Equal(count, control.GetSumCount(template.UrlTemplate.TempalteUrl.Replace("PageNum", "1")));
 			ArrayList books = BookSite.Collect(template, 20, true);
-
 			Assert.Equal(count, books.Count);
-			new AccessDataStorage(books).Save(Global.DataTableName, "50005701");
-			foreach (ArrayList book in books)
-			{
-				Assert.Contains(word, BookSite.Value(book, column));
-				Assert.Contains("prodid=bkbk", BookSite.Value(book, "Url"));
-				DataTable saved = Global.GetDBOperator().Query("select Code, BookLocalImgName from tb_BookInfo where Url = '" + BookSite.Value(book, "Url")
-					+ "' and CollectionDate = '" + DateTime.Now.ToString("yyyy-MM-dd") + "'").Tables[0];
-				Assert.Matches("^978\\d{10}$", saved.Rows[0]["Code"].ToString());
-				Assert.Matches("^(md_\\d+|NOImage)\\.jpg$", saved.Rows[0]["BookLocalImgName"].ToString());
-			}
+			BookSite.SaveAndCheck(books, word, column, "^(md_\\d+|NOImage)\\.jpg$");
 		}
 
 		[Fact]
