@@ -85,9 +85,10 @@ namespace BookInfoCollection.Tests
 			UCCollectionCondition control = BookSite.GetControl("1");
 			BookSite.Field<TextBox>(control, "txtName").Text = "的";
 			O_CollectionTemplate template = control.GetCollectionTemplate();
-			template.UrlTemplate.TempalteUrl = "http://list.dangdang.com/01.03_P1_T2.htm";
+			template.UrlTemplate.TempalteUrl = "http://list.dangdang.com/01.41.02_P1_T2.htm";
 			template.UrlTemplate.EndNum = 3;
-			Assert.Equal(20, BookSite.Collect(template, 99999, true).Count);
+			template.PageRecordCount = 4;
+			Assert.Equal(4, BookSite.Collect(template, 20, true).Count);
 		}
 	}
 }
