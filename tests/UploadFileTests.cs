@@ -83,7 +83,7 @@ namespace BookInfoCollection.Tests
 			condition.BookName = "城";
 			condition.Category = "当代";
 			condition.CollectionDate = DateTime.Today;
-			condition.MaxPrice = 20;
+			condition.MinPrice = 20;
 			DataTable result = new DataLoader(condition).GetData();
 			Assert.Equal(2, result.Rows.Count);
 			Assert.Equal("BookName", result.Rows[0]["BookName"]);

@@ -94,13 +94,13 @@ namespace BookInfoCollection.Action.Export
 
 			if (m_NowSearchCondition.MaxPrice != Global.DefaultPriceValue) 
 			{
-				searchSqlStr.Append(" AND Price >= ");
+				searchSqlStr.Append(" AND Price <= ");
 				searchSqlStr.Append(m_NowSearchCondition .MaxPrice);
 			}
 
 			if (m_NowSearchCondition.MinPrice != Global.DefaultPriceValue) 
 			{
-				searchSqlStr.Append(" AND Price <= ");
+				searchSqlStr.Append(" AND Price >= ");
 				searchSqlStr.Append(m_NowSearchCondition.MinPrice);
 			}
 
