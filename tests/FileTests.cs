@@ -24,6 +24,8 @@ namespace BookInfoCollection.Tests
 			setting.FileMaxRecordCount = 3;
 			setting.DiscountExpress = "[Price]*0.8";
 			setting.PressNameList = "人民文学,三联";
+			setting.Price1 = 10;
+			setting.Price2 = 50;
 			setting.SaveSetting();
 
 			O_Setting readSetting = new O_Setting();
@@ -32,6 +34,8 @@ namespace BookInfoCollection.Tests
 			Assert.Equal("[price]*0.8", readSetting.DiscountExpress);
 			Assert.True(readSetting.IsRequirePress("人民文学出版社"));
 			Assert.False(readSetting.IsRequirePress("中华书局"));
+			Assert.Equal(10, readSetting.Price1);
+			Assert.Equal(50, readSetting.Price2);
 		}
 
 		[Fact]
@@ -42,14 +46,15 @@ namespace BookInfoCollection.Tests
 			books.Columns.Add("BookName");
 			books.Columns.Add("SellPrice");
 			books.Columns.Add("Author");
-			books.Rows.Add("BookName", "SellPrice", "Author");
-			books.Rows.Add("围城, 新版", "19.5", "钱钟书");
-			books.Rows.Add("边城 \"典藏\"", "12.0", "沈从文");
+			books.Columns.Add("BookLocalImgName");
+			books.Rows.Add("BookName", "SellPrice", "Author", "BookLocalImgName");
+			books.Rows.Add("围城, 新版", "19.5", "钱钟书", "9001_b.jpg");
+			books.Rows.Add("边城 \"典藏\"", "12.0", "沈从文", "NOImage.jpg");
 			new CsvExport(folder + "\\data.csv", books).Export();
 
 			CsvStreamWriter template = new CsvStreamWriter(folder + "\\template.csv");
 			template[1, 1] = "宝贝名称"; template[1, 2] = "宝贝价格"; template[1, 3] = "宝贝描述";
-			template[2, 1] = "[BookName]"; template[2, 2] = "[SellPrice]"; template[2, 3] = "作者:[Author][Unknown]";
+			template[2, 1] = "[BookName]"; template[2, 2] = "[SellPrice]"; template[2, 3] = "作者:[Author][Unknown]<img src='[ImagePath]\\[BookLocalImgName]'>";
 			template.Save();
 
 			TaobaoAssistantDataFile dataFile = new TaobaoAssistantDataFile(folder + "\\data.csv", folder + "\\template.csv", folder + "\\taobao.csv");
@@ -61,25 +66,28 @@ namespace BookInfoCollection.Tests
 			Assert.Equal("围城, 新版", result.Rows[0]["宝贝名称"]);
 			Assert.Equal("边城 \"\"", result.Rows[1]["宝贝名称"]);
 			Assert.Equal("12.0", result.Rows[1]["宝贝价格"]);
-			Assert.StartsWith("作者:沈从文<br /><img", (string)result.Rows[1]["宝贝描述"]);
+			Assert.StartsWith("作者:沈从文<img src='" + Global.SystemDataPath + "\\NOImage.jpg'><br /><img", (string)result.Rows[1]["宝贝描述"]);
 		}
 
 		[Fact]
 		public void CsvStorageWritesCaptionsAndValues()
 		{
-			string folder = TestHelper.NewFolder("Storage");
 			ArrayList books = new ArrayList();
 			books.Add(TestHelper.Book("BookName", "围城", "Price", "25.00"));
 			books.Add(TestHelper.Book("BookName", "边城\r\n第二行", "Price", "18.00"));
+			books.Add(TestHelper.Book("BookName", "城南旧事", "Price", null));
 			CsvDataStorage storage = (CsvDataStorage)new DataStorageFactory(DataStorageType.Csv, books).GetDataStorageInterface();
-			storage.FileName = folder + "\\books.csv";
+			string fileName = "books" + DateTime.Now.Ticks + ".csv";
+			storage.FileName = fileName;
 			storage.Save("books");
 
-			DataTable result = CsvStreamReader.GetDataFromCSV(folder, "books.csv").Tables[0];
+			DataTable result = CsvStreamReader.GetDataFromCSV(Global.DataPath, fileName).Tables[0];
+			File.Delete(Global.DataPath + "\\" + fileName);
 			Assert.Equal("BookName", result.Columns[0].Caption);
-			Assert.Equal(2, result.Rows.Count);
+			Assert.Equal(3, result.Rows.Count);
 			Assert.Equal("边城\r\n第二行", result.Rows[1]["BookName"]);
 			Assert.Equal("18.00", result.Rows[1]["Price"]);
+			Assert.Equal("", result.Rows[2]["Price"]);
 		}
 
 		[Theory]

@@ -133,7 +133,7 @@ namespace BookInfoCollection.Tests
 			using (Bitmap white = new Bitmap(120, 40))
 			{
 				Graphics.FromImage(white).Clear(Color.White);
-				white.Save(fileName.Replace('\\', '/'), ImageFormat.Bmp);
+				white.Save(fileName.Replace('\\', '/'), ImageFormat.Jpeg);
 			}
 			new ImageHandle().AddLogo(fileName, "飞鸿书店");
 			using (Bitmap marked = new Bitmap(fileName.Replace('\\', '/')))
@@ -147,6 +147,52 @@ namespace BookInfoCollection.Tests
 					}
 				}
 				Assert.True(hasText);
+				Assert.Equal(ImageFormat.Jpeg, marked.RawFormat);
+			}
+		}
+
+		[Fact]
+		public void LogoIsTakenOutOfEachImageInTheFolder()
+		{
+			string folder = TestHelper.NewFolder("Logo");
+			string gdiFolder = folder.Replace('\\', '/');
+			using (Bitmap template = new Bitmap(30, 10))
+			{
+				for (int x = 0; x < template.Width; x++)
+				{
+					for (int y = 0; y < template.Height; y++)
+					{
+						template.SetPixel(x, y, (x == 10 || x == 11) && y >= 6 ? Color.Black : Color.White);
+					}
+				}
+				template.Save(gdiFolder + "/template.png", ImageFormat.Png);
+			}
+			foreach (string name in new string[] { "A.BMP", "b.bmp" })
+			{
+				using (Bitmap photo = new Bitmap(40, 40))
+				{
+					for (int x = 0; x < photo.Width; x++)
+					{
+						for (int y = 0; y < photo.Height; y++)
+						{
+							photo.SetPixel(x, y, (x == 10 || x == 11) && y >= 6 && y < 10 ? Color.Black : Color.FromArgb(x * 6, y * 6, 100));
+						}
+					}
+					photo.Save(gdiFolder + "/" + name, ImageFormat.Bmp);
+				}
+			}
+			File.WriteAllText(folder + "\\notes.bmp.txt", "不是图片");
+
+			new ImageHandle().DeleteFolderLogo(folder, gdiFolder + "/template.png");
+			foreach (string name in new string[] { "A.BMP", "b.bmp" })
+			{
+				using (Bitmap photo = new Bitmap(gdiFolder + "/" + name))
+				{
+					Assert.Equal(ImageFormat.Bmp, photo.RawFormat);
+					Assert.Equal(Color.FromArgb(60, 30, 100).ToArgb(), photo.GetPixel(10, 6).ToArgb());
+					Assert.Equal(Color.FromArgb(54, 42, 100).ToArgb(), photo.GetPixel(10, 7).ToArgb());
+					Assert.Equal(Color.FromArgb(72, 54, 100).ToArgb(), photo.GetPixel(10, 9).ToArgb());
+				}
 			}
 		}
 	}

@@ -303,9 +303,12 @@ namespace BookInfoCollection.Action.Object
                 iniFile.WriteString("Setting", "TaobaoCategoryID", m_TaobaoCategory.ID.ToString());
                 iniFile.WriteString("Setting", "TaobaoCategoryFullText", m_TaobaoCategory.FullText.ToString());
                 iniFile.WriteInt("Setting", "PriceType", m_PriceType);
+                iniFile.WriteString("Setting", "Price1", m_Price1.ToString());
+                iniFile.WriteString("Setting", "Price2", m_Price2.ToString());
 			}
-			catch(Exception)
+			catch(Exception e)
 			{
+				Util.WriteLog("O_Setting", "SaveSetting", e.ToString());
 			}
 		}
 	

@@ -22,7 +22,7 @@ namespace BookInfoCollection.Action.Storage
 			set
 			{
 				m_FileName = Global.DataPath + "\\"+value;
-				m_NowCsvStreamWriter = new CsvStreamWriter(value);
+				m_NowCsvStreamWriter = new CsvStreamWriter(m_FileName);
 			}
 			
 			get{return m_FileName;}
@@ -42,7 +42,7 @@ namespace BookInfoCollection.Action.Storage
                         m_NowCsvStreamWriter[1, n + 1] = dataItem.Text;
                     }
 
-					m_NowCsvStreamWriter[i+2,n+1] =  dataItem.Value.ToString();
+					m_NowCsvStreamWriter[i+2,n+1] =  Convert.ToString(dataItem.Value);
 				}
 			}
 			m_NowCsvStreamWriter.Save();

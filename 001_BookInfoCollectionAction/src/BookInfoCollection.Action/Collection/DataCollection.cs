@@ -443,6 +443,7 @@ namespace BookInfoCollection.Action.Collection
 					} 
 					catch (Exception e)
 					{
+						requireAdd = false; //这一条没有采集完整，不加入结果
 						if (m_NowCollectionHandle != null) 
 						{//如果不为空
 							O_FailDescribe describe = new O_FailDescribe();

@@ -42,7 +42,7 @@ namespace DraraRia.Common
             bool flag = false;
             for (int i = 0; i < m_FileTypeList.Count; i++)
             {
-                if (Regex.IsMatch(fileName, ".+\\." + m_FileTypeList[i]))
+                if (Regex.IsMatch(fileName, ".+\\." + m_FileTypeList[i] + "$", RegexOptions.IgnoreCase))
                 {
                     flag = true;
                     break;
@@ -103,6 +103,7 @@ namespace DraraRia.Common
                     {
                         compressionImage.Save(fileList[i].ToString(), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
+                    compressionImage.Dispose();
                 }
             }
         }
@@ -135,9 +136,16 @@ namespace DraraRia.Common
                 Bitmap loadImage = new Bitmap(fileList[i].ToString());
                 Bitmap adImage = new Bitmap(loadImage);
                 Graphics g = Graphics.FromImage(adImage);
-                g.DrawString(logo, new Font("隶书", 10), new SolidBrush(Color.Black), 1, 1);
+                Font logoFont = new Font("隶书", 10);
+                SolidBrush logoBrush = new SolidBrush(Color.Black);
+                g.DrawString(logo, logoFont, logoBrush, 1, 1);
+                System.Drawing.Imaging.ImageFormat format = loadImage.RawFormat;
                 loadImage.Dispose();
-                adImage.Save(fileList[i].ToString());
+                adImage.Save(fileList[i].ToString(), format);
+                logoBrush.Dispose();
+                logoFont.Dispose();
+                g.Dispose();
+                adImage.Dispose();
             }
         }
         /// <summary>
@@ -165,6 +173,7 @@ namespace DraraRia.Common
             Bitmap templateImage = new Bitmap(templateImageName);
             for (int i = 0; i < fileList.Count; i++)
             {
+                fileList[i] = fileList[i].ToString().Replace('\\', Path.DirectorySeparatorChar); //GDI+ 看不到 MONO_IOMAP
                 Bitmap loadImage = new Bitmap(fileList[i].ToString());
                 Bitmap tempImage = new Bitmap(loadImage);
                 for (int tempX = 0; tempX < templateImage.Width; tempX++)
@@ -213,7 +222,7 @@ namespace DraraRia.Common
                             else if (lastVectorFlag == 2)
                             {
 
-                                for (int i1 = tempY + 1; i1 < templateImage.Width; i1++)
+                                for (int i1 = tempY + 1; i1 < templateImage.Height; i1++)
                                 {
                                     if (i1 >= tempImage.Height || tempX >= tempImage.Width)
                                     {
@@ -229,7 +238,7 @@ namespace DraraRia.Common
                             }
                             else
                             {
-                                for (int i1 = tempX + 1; i1 < templateImage.Height; i1++)
+                                for (int i1 = tempX + 1; i1 < templateImage.Width; i1++)
                                 {
                                     if (i1 >= tempImage.Width || tempY >= tempImage.Height)
                                     {
@@ -254,10 +263,12 @@ namespace DraraRia.Common
                         }
                     }
                 }
+                System.Drawing.Imaging.ImageFormat format = loadImage.RawFormat;
                 loadImage.Dispose();
-                tempImage.Save(@"C:\Documents and Settings\user1\桌面\070606\" + DateTime.Now.ToString("yyyyMMddHHmmss") + new Random(10000).Next(10000).ToString() + ".jpg");
+                tempImage.Save(fileList[i].ToString(), format);
                 tempImage.Dispose();
             }
+            templateImage.Dispose();
         }
     }
 }

@@ -79,13 +79,14 @@ namespace BookInfoCollection.Action
             int fileCount;
 
             int c = m_KfzSetting.FileMaxRecordCount;
-            if (dataFileDT.Rows.Count % c == 0)
+            int rowCount = m_EndPos - m_BeginPos + 1; //只写入 BeginPos 到 EndPos 的行
+            if (rowCount % c == 0)
             {
-                fileCount = dataFileDT.Rows.Count / c;
+                fileCount = rowCount / c;
             }
             else
             {
-                fileCount = dataFileDT.Rows.Count / c + 1;
+                fileCount = rowCount / c + 1;
             }
             #endregion
 
@@ -112,9 +113,9 @@ namespace BookInfoCollection.Action
 
 
 
-                for (int i = (fileIndex - 1) * c; i < fileIndex * c; i++)
+                for (int i = m_BeginPos + (fileIndex - 1) * c; i < m_BeginPos + fileIndex * c; i++)
                 {
-                    if (i > dataFileDT.Rows.Count - 1)
+                    if (i > m_EndPos)
                     {
                         break;
                     }

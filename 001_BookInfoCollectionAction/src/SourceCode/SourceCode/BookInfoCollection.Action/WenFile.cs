@@ -30,8 +30,9 @@ namespace BookInfoCollection.Action
                 sw.Write(context);
 
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                Util.WriteLog("WenFile", "CreateFile", e.ToString(), code);
             }
             finally
             {

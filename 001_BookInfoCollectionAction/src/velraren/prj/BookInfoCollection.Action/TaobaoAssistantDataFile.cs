@@ -217,7 +217,7 @@ namespace BookInfoCollection.Action
                     //处理无图像情况
                     if (newValue.IndexOf("NOImage.jpg") != -1)
                     {
-                        newValue = Global.SystemDataPath +"\\NOImage.jpg";
+                        newValue = newValue.Replace(m_ImagePath + "\\NOImage.jpg", Global.SystemDataPath + "\\NOImage.jpg");
                     }
 
                     newData[j] =newValue.Replace("\t","");
