@@ -49,7 +49,10 @@ namespace BookInfoCollection.Tests
 			BookSite.Field<ComboBox>(control, "cmbCollectionType").SelectedIndex = 0;
 			O_CollectionTemplate template = control.GetCollectionTemplate();
 			Assert.Equal("http://www.amazon.cn/browse/browse.asp?nodeID=51201&sortType=time&showType=1&pageNow=PageNum", template.UrlTemplate.TempalteUrl);
-			Assert.Equal(8, control.GetSumCount(template.UrlTemplate.TempalteUrl.Replace("PageNum", "2")));
+			template.UrlTemplate.BeginNum = 1;
+			template.UrlTemplate.MoveNext();
+			Assert.EndsWith("&pageNow=1", template.UrlTemplate.Current.ToString());
+			Assert.Equal(8, control.GetSumCount(template.UrlTemplate.Current.ToString()));
 
 			ArrayList names = Names(BookSite.Collect(template, 20, true));
 			Assert.Equal(new object[] { "深入理解C#", "Python编程：从入门到实践", "C#高级编程", "Python核心编程", "流畅的Python", "C#入门经典", "利用Python进行数据分析", "CLR via C#" }, names.ToArray());

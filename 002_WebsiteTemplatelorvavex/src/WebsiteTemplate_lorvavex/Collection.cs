@@ -120,17 +120,17 @@ namespace BookInfoCollection.Template
                 }
                 //开始采集
                 HandleCollectionData();
-                if (SuccessSearchEvent != null)
+                if (SuccessSearchEvent != null || StopSearchEvent != null)
                 {
                     O_CollectionData newOCollectionData = new O_CollectionData();
                     newOCollectionData.CollectionDataAL = m_CollectionDataAL;
                     newOCollectionData.ObjectSign = m_ObjectSign;
-                    if (m_StopFlag == false)
+                    if (m_StopFlag == false && SuccessSearchEvent != null)
                     {
                         //采集完毕，执行成功采集的委托
                         SuccessSearchEvent(newOCollectionData);
                     }
-                    else if (StopSearchEvent != null)
+                    else if (m_StopFlag && StopSearchEvent != null)
                     {
                         //采集停止，执行停止采集的委托
                         StopSearchEvent(newOCollectionData);

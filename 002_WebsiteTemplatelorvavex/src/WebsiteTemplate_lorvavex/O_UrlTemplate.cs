@@ -34,7 +34,7 @@ namespace BookInfoCollection.Template
             set
             {
                 m_BeginNum = value;
-                m_CurrentNum = m_BeginNum;
+                m_CurrentNum = m_BeginNum - 1;
             }
         }
 
@@ -85,7 +85,7 @@ namespace BookInfoCollection.Template
         /// </summary>
         public void Reset()
         {
-            m_CurrentNum = m_BeginNum;
+            m_CurrentNum = m_BeginNum - 1;
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace BookInfoCollection.Template
         {
             //如果不满足条件就直接返回
             m_CurrentNum = m_CurrentNum + 1;
-            if (m_CurrentNum >= m_EndNum)
+            if (m_CurrentNum > m_EndNum)
             {
                 return false;
             }

@@ -79,7 +79,7 @@ namespace BookInfoCollection.Template
             //int类型转换
             else if (propertyType == typeof(int))
             {
-                return Convert.ToInt16(propertyValue);
+                return Convert.ToInt32(propertyValue);
             }
             //double类型转换
             else if (propertyType == typeof(double))
