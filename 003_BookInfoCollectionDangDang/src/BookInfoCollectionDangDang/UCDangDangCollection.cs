@@ -394,25 +394,25 @@ namespace BookInfoCollectionDangDang {
 
 		private void cmbCategory1_SelectedIndexChanged(object sender, System.EventArgs e) {
 			if(cmbCategory1.SelectedIndex>0 && cmbCategory1.SelectedValue!=null && cmbCategory1.SelectedValue.ToString()!="BookCollection.Action.Object.O_Category") {
-				JoyoCategoryCollection(cmbCategory1.SelectedValue.ToString(),cmbCategory2);
 				cmbCategory4.DataSource=null;
 				cmbCategory3.DataSource=null;
 				cmbCategory2.DataSource=null;
+				JoyoCategoryCollection(cmbCategory1.SelectedValue.ToString(),cmbCategory2);
 			}
 		}
 
 		private void cmbCategory2_SelectedIndexChanged(object sender, System.EventArgs e) {
 			if(cmbCategory2.SelectedIndex>0 && cmbCategory2.SelectedValue!=null && cmbCategory2.SelectedValue.ToString()!="BookCollection.Action.Object.O_Category") {
-				JoyoCategoryCollection(cmbCategory2.SelectedValue.ToString(),cmbCategory3);
 				cmbCategory4.DataSource=null;
 				cmbCategory3.DataSource=null;
+				JoyoCategoryCollection(cmbCategory2.SelectedValue.ToString(),cmbCategory3);
 			}
 		}
 
 		private void cmbCategory3_SelectedIndexChanged(object sender, System.EventArgs e) {
 			if(cmbCategory3.SelectedIndex>0 && cmbCategory3.SelectedValue!=null && cmbCategory3.SelectedValue.ToString()!="BookCollection.Action.Object.O_Category") {
-				JoyoCategoryCollection(cmbCategory3.SelectedValue.ToString(),cmbCategory4);
 				cmbCategory4.DataSource=null;
+				JoyoCategoryCollection(cmbCategory3.SelectedValue.ToString(),cmbCategory4);
 			}
 		}
 

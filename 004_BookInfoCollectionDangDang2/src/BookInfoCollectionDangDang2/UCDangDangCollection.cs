@@ -405,10 +405,10 @@ namespace BookInfoCollectionDangDang2
 				{
 					if(this.cmbCategory1.SelectedValue.ToString() != "BookCollection.Action.Object.O_Category")
 					{
-						this.JoyoCategoryCollection(this.cmbCategory1.SelectedValue.ToString(),this.cmbCategory2);
 						cmbCategory4.DataSource = null;
 						cmbCategory3.DataSource = null;
 						cmbCategory2.DataSource = null;
+						this.JoyoCategoryCollection(this.cmbCategory1.SelectedValue.ToString(),this.cmbCategory2);
 					}
 			
 				}
@@ -424,9 +424,9 @@ namespace BookInfoCollectionDangDang2
 				{
 					if(this.cmbCategory2.SelectedValue.ToString() != "BookCollection.Action.Object.O_Category")
 					{
-						this.JoyoCategoryCollection(this.cmbCategory2.SelectedValue.ToString(),this.cmbCategory3);
 						cmbCategory4.DataSource = null;
 						cmbCategory3.DataSource = null;
+						this.JoyoCategoryCollection(this.cmbCategory2.SelectedValue.ToString(),this.cmbCategory3);
 					}
 			
 				}
@@ -441,8 +441,8 @@ namespace BookInfoCollectionDangDang2
 				{
 					if(this.cmbCategory3.SelectedValue.ToString() != "BookCollection.Action.Object.O_Category")
 					{
-						this.JoyoCategoryCollection(this.cmbCategory3.SelectedValue.ToString(),this.cmbCategory4);
 						cmbCategory4.DataSource = null;
+						this.JoyoCategoryCollection(this.cmbCategory3.SelectedValue.ToString(),this.cmbCategory4);
 					}
 			
 				}
