@@ -159,10 +159,21 @@ namespace BookInfoCollectionJoyoRank
 			try
 			{
 				ArrayList arrList = BookCategory.GetCategoryList();
-				lbBookCategory.DataSource = arrList;
-				lbBookCategory.DisplayMember = "Text";
-				lbBookCategory.ValueMember = "ID";
-				lbBookCategory.SelectedIndex = 0;
+				MethodInvoker bindList = delegate
+				{
+					lbBookCategory.DataSource = arrList;
+					lbBookCategory.DisplayMember = "Text";
+					lbBookCategory.ValueMember = "ID";
+					lbBookCategory.SelectedIndex = 0;
+				};
+				if (lbBookCategory.InvokeRequired)
+				{//类目在自己的线程上读取，列表框要在界面的线程上填
+					lbBookCategory.Invoke(bindList);
+				}
+				else
+				{
+					bindList();
+				}
 			}
 			catch(Exception)
 			{
@@ -191,6 +202,11 @@ namespace BookInfoCollectionJoyoRank
             }
             else
             {
+                if (this.lbBookCategory.SelectedValue == null)
+                {
+                    MessageBox.Show("请选择类目", BookInfoCollection.Template.Global.SoftName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return null;
+                }
                 m_NowCollectionTemplate.UrlTemplate.TempalteUrl = this.lbBookCategory.SelectedValue.ToString();
                 m_NowCollectionTemplate.CategoryText = this.lbBookCategory.Text;
             }
