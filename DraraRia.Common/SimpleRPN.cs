@@ -34,6 +34,14 @@ namespace DraraRia.Common
 				{
 					i++;
 				}
+				else if (expectNumber && (nowChar == '-' || nowChar == '+') && (i + 1 == expression.Length || !(char.IsDigit(expression[i + 1]) || expression[i + 1] == '.')))
+				{//单独的正负号（后面是括号或空格）：负号作一元运算符 ~
+					if (nowChar == '-')
+					{
+						operators.Push('~');
+					}
+					i++;
+				}
 				else if (char.IsDigit(nowChar) || nowChar == '.' || (expectNumber && (nowChar == '-' || nowChar == '+')))
 				{
 					int begin = i;
@@ -91,7 +99,7 @@ namespace DraraRia.Common
 
 		private static int Priority(char nowOperator)
 		{
-			return (nowOperator == '*' || nowOperator == '/') ? 2 : 1;
+			return nowOperator == '~' ? 3 : (nowOperator == '*' || nowOperator == '/') ? 2 : 1;
 		}
 
 		/// <summary>
@@ -105,6 +113,11 @@ namespace DraraRia.Common
 				if (item is double)
 				{
 					values.Push(item);
+					continue;
+				}
+				if ((char)item == '~' && values.Count > 0)
+				{
+					values.Push(-(double)values.Pop());
 					continue;
 				}
 				if (values.Count < 2)

@@ -205,6 +205,10 @@ namespace BookInfoCollection
 			}
 			Assembly websiteAssembly = Assembly.LoadFrom(Path.Combine(Global.ExePath, website["AssemblyName"].ToString()));
 			IWebsiteTemplate websiteTemplate = (IWebsiteTemplate)websiteAssembly.CreateInstance(website["WebsiteTemplate"].ToString());
+			if (m_NowCollectionControl != null)
+			{
+				m_NowCollectionControl.Dispose();
+			}
 			pnlCondition.Controls.Clear();
 			m_NowCollectionControl = websiteTemplate.GetCollectionControl();
 			m_NowCollectionControl.Location = new System.Drawing.Point(0, 0);
