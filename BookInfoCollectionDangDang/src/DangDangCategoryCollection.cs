@@ -51,7 +51,7 @@ namespace BookInfoCollectionDangDang {
 		}
 
 		[Conditional("DEBUG")]
-		private void PrintJoyoCategory(ArrayList categoryAL) {
+		private void PrintDangDangCategory(ArrayList categoryAL) {
 			O_Category nowCategory;
 
 			for(int i=0;i<categoryAL.Count;i++) {

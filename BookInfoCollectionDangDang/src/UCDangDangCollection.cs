@@ -226,7 +226,7 @@ namespace BookInfoCollectionDangDang {
 			this.Controls.Add(this.label6);
 			this.Controls.Add(this.rdoName);
 			this.Name = "UCDangDangCollection";
-			this.Load += new System.EventHandler(this.UCJoyoCollection_Load);
+			this.Load += new System.EventHandler(this.UCDangDangCollection_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -329,10 +329,10 @@ namespace BookInfoCollectionDangDang {
 		}
 
 		private void InitData() { //初始化数据
-			JoyoCategoryCollection("",cmbCategory1); //采集一级类目
+			DangDangCategoryCollection("",cmbCategory1); //采集一级类目
 		}
 
-		private void JoyoCategoryCollection(string url,ComboBox cmbJoyoCategory) {
+		private void DangDangCategoryCollection(string url,ComboBox cmbCategory) {
 			DangDangCategoryCollection categoryCollection;
 
 			if(url!="") {
@@ -348,8 +348,8 @@ namespace BookInfoCollectionDangDang {
 			else 
 				categoryCollection=new DangDangCategoryCollection();
 				
-			categoryCollection.SuccessSearchEvent+=new BookInfoCollection.Template.Collection.SuccessSearch(nowJoyoCategoryCollection_SuccessSearchEvent);
-			categoryCollection.ObjectSign=cmbJoyoCategory;
+			categoryCollection.SuccessSearchEvent+=new BookInfoCollection.Template.Collection.SuccessSearch(nowDangDangCategoryCollection_SuccessSearchEvent);
+			categoryCollection.ObjectSign=cmbCategory;
 			categoryCollection.Start();
 		}
 		#endregion
@@ -397,7 +397,7 @@ namespace BookInfoCollectionDangDang {
 				cmbCategory4.DataSource=null;
 				cmbCategory3.DataSource=null;
 				cmbCategory2.DataSource=null;
-				JoyoCategoryCollection(cmbCategory1.SelectedValue.ToString(),cmbCategory2);
+				DangDangCategoryCollection(cmbCategory1.SelectedValue.ToString(),cmbCategory2);
 			}
 		}
 
@@ -405,25 +405,25 @@ namespace BookInfoCollectionDangDang {
 			if(cmbCategory2.SelectedIndex>0 && cmbCategory2.SelectedValue!=null && cmbCategory2.SelectedValue.ToString()!="BookCollection.Action.Object.O_Category") {
 				cmbCategory4.DataSource=null;
 				cmbCategory3.DataSource=null;
-				JoyoCategoryCollection(cmbCategory2.SelectedValue.ToString(),cmbCategory3);
+				DangDangCategoryCollection(cmbCategory2.SelectedValue.ToString(),cmbCategory3);
 			}
 		}
 
 		private void cmbCategory3_SelectedIndexChanged(object sender, System.EventArgs e) {
 			if(cmbCategory3.SelectedIndex>0 && cmbCategory3.SelectedValue!=null && cmbCategory3.SelectedValue.ToString()!="BookCollection.Action.Object.O_Category") {
 				cmbCategory4.DataSource=null;
-				JoyoCategoryCollection(cmbCategory3.SelectedValue.ToString(),cmbCategory4);
+				DangDangCategoryCollection(cmbCategory3.SelectedValue.ToString(),cmbCategory4);
 			}
 		}
 
 		#region 事件委托
-		private void nowJoyoCategoryCollection_SuccessSearchEvent(O_CollectionData collectionData) {
+		private void nowDangDangCategoryCollection_SuccessSearchEvent(O_CollectionData collectionData) {
 			if(collectionData.ObjectSign is ComboBox)
 				Util.InitCombox((ComboBox)collectionData.ObjectSign,collectionData.CollectionDataAL,"Text","Url");
 		}
 		#endregion
 
-		private void UCJoyoCollection_Load(object sender, System.EventArgs e) {
+		private void UCDangDangCollection_Load(object sender, System.EventArgs e) {
 			InitData();
 		}
 	}

@@ -50,7 +50,7 @@ namespace BookInfoCollectionDangDang2
 		}
 
 		[System.Diagnostics.Conditional("DEBUG")]
-		private void PrintJoyoCategory(ArrayList categoryAL)
+		private void PrintDangDangCategory(ArrayList categoryAL)
 		{
 			for(int i=0; i<categoryAL.Count; i++)
 			{

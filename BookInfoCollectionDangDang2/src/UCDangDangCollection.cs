@@ -247,7 +247,7 @@ namespace BookInfoCollectionDangDang2
 			this.Controls.Add(this.cmbCategory1);
 			this.Controls.Add(this.label6);
 			this.Name = "UCDangDangCollection";
-			this.Load += new System.EventHandler(this.UCJoyoCollection_Load);
+			this.Load += new System.EventHandler(this.UCDangDangCollection_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -358,40 +358,40 @@ namespace BookInfoCollectionDangDang2
 		#region private method
 		private void InitData()
 		{
-			this.JoyoCategoryCollection("", cmbCategory1);
+			this.DangDangCategoryCollection("", cmbCategory1);
 
 		}
-		private void JoyoCategoryCollection(string url, ComboBox cmbJoyoCategory)
+		private void DangDangCategoryCollection(string url, ComboBox cmbCategory)
 		{
-			DangDangCategoryCollection nowJoyoCategoryCollection;
+			DangDangCategoryCollection nowDangDangCategoryCollection;
 			if(url != "")
 			{
 				if(this.cmbCategory3.Text != "")
 				{
-					nowJoyoCategoryCollection = new DangDangCategoryCollection(url, 4);
+					nowDangDangCategoryCollection = new DangDangCategoryCollection(url, 4);
 				}
 				else if(this.cmbCategory2.Text != "")
 				{
-					nowJoyoCategoryCollection = new DangDangCategoryCollection(url, 3);
+					nowDangDangCategoryCollection = new DangDangCategoryCollection(url, 3);
 				}
 				else if(this.cmbCategory1.Text != "")
 				{
-					nowJoyoCategoryCollection = new DangDangCategoryCollection(url, 2);
+					nowDangDangCategoryCollection = new DangDangCategoryCollection(url, 2);
 				}
 				else
 				{
-					nowJoyoCategoryCollection = null;
+					nowDangDangCategoryCollection = null;
 				}
 
 			}
 			else
 			{
-				nowJoyoCategoryCollection = new DangDangCategoryCollection();
+				nowDangDangCategoryCollection = new DangDangCategoryCollection();
 			}
-			nowJoyoCategoryCollection.SuccessSearchEvent += new Collection.SuccessSearch(nowJoyoCategoryCollection_SuccessSearchEvent);
-			nowJoyoCategoryCollection.ObjectSign = cmbJoyoCategory;
+			nowDangDangCategoryCollection.SuccessSearchEvent += new Collection.SuccessSearch(nowDangDangCategoryCollection_SuccessSearchEvent);
+			nowDangDangCategoryCollection.ObjectSign = cmbCategory;
 
-			nowJoyoCategoryCollection.Start();
+			nowDangDangCategoryCollection.Start();
 		}
 		#endregion
 
@@ -408,7 +408,7 @@ namespace BookInfoCollectionDangDang2
 						cmbCategory4.DataSource = null;
 						cmbCategory3.DataSource = null;
 						cmbCategory2.DataSource = null;
-						this.JoyoCategoryCollection(this.cmbCategory1.SelectedValue.ToString(),this.cmbCategory2);
+						this.DangDangCategoryCollection(this.cmbCategory1.SelectedValue.ToString(),this.cmbCategory2);
 					}
 			
 				}
@@ -426,7 +426,7 @@ namespace BookInfoCollectionDangDang2
 					{
 						cmbCategory4.DataSource = null;
 						cmbCategory3.DataSource = null;
-						this.JoyoCategoryCollection(this.cmbCategory2.SelectedValue.ToString(),this.cmbCategory3);
+						this.DangDangCategoryCollection(this.cmbCategory2.SelectedValue.ToString(),this.cmbCategory3);
 					}
 			
 				}
@@ -442,14 +442,14 @@ namespace BookInfoCollectionDangDang2
 					if(this.cmbCategory3.SelectedValue.ToString() != "BookCollection.Action.Object.O_Category")
 					{
 						cmbCategory4.DataSource = null;
-						this.JoyoCategoryCollection(this.cmbCategory3.SelectedValue.ToString(),this.cmbCategory4);
+						this.DangDangCategoryCollection(this.cmbCategory3.SelectedValue.ToString(),this.cmbCategory4);
 					}
 			
 				}
 			}
 		}
 
-		private void nowJoyoCategoryCollection_SuccessSearchEvent(O_CollectionData collectionData)
+		private void nowDangDangCategoryCollection_SuccessSearchEvent(O_CollectionData collectionData)
 		{
 			if(collectionData.ObjectSign is ComboBox)
 			{
@@ -458,7 +458,7 @@ namespace BookInfoCollectionDangDang2
 			
 		}
 
-		private void UCJoyoCollection_Load(object sender, System.EventArgs e)
+		private void UCDangDangCollection_Load(object sender, System.EventArgs e)
 		{
 			this.InitData();
 		}
