@@ -92,8 +92,8 @@ namespace DraraRia.Common
                 {
                     Bitmap loadImage = new Bitmap(fileList[i].ToString());
                     int width = (int)(loadImage.Width * 0.7 * Math.Sqrt((double)m_MaxLength / (double)length));
-                    int heigh = (int)(loadImage.Height * 0.7 * Math.Sqrt((double)m_MaxLength / (double)length));
-                    Bitmap compressionImage = new Bitmap(loadImage, width, heigh);
+                    int height = (int)(loadImage.Height * 0.7 * Math.Sqrt((double)m_MaxLength / (double)length));
+                    Bitmap compressionImage = new Bitmap(loadImage, width, height);
                     loadImage.Dispose();
                     if (Regex.IsMatch(fileList[i].ToString(), ".gif$"))
                     {

@@ -156,10 +156,6 @@ namespace BookInfoCollection.Action
                     categoryName = categoryName.Replace("|", "");
                     categoryName = categoryName.Replace(":", "");
                     categoryName = categoryName.Replace("\"", "");
-                    if (categoryName == "")
-                    {
-                        categoryName = "";
-                    }
 					//***********************生成淘宝助手文件数据**********************
 					if(this.m_IfCreateTaobaoDataFile)
 					{
@@ -418,7 +414,7 @@ namespace BookInfoCollection.Action
 				ArrayList tempDataUnitAL;
 				for(int i=0;i<dataUnitAL.Count;i++)
 				{
-                    bool ifStillHand = true;
+                    bool ifStillHandle = true;
 					tempDataUnitAL = (ArrayList)dataUnitAL[i];
 					DataRow rowData = dt.NewRow();
 					rowData["Reserve1"] = this.m_Setting.TaobaoCategory.ID;
@@ -445,7 +441,7 @@ namespace BookInfoCollection.Action
                                     {
                                         if (Convert.ToDateTime(tempCollectionItem.Value.ToString()).ToString("yyyyMMdd").CompareTo(m_Setting.BeginPressDate.ToString("yyyyMMdd")) < 0)
                                         {
-                                            ifStillHand = false;
+                                            ifStillHandle = false;
                                             break;
                                         }
                                     }
@@ -455,7 +451,7 @@ namespace BookInfoCollection.Action
                                         {
                                             if (!m_Setting.RequireNOPressDate)
                                             {
-                                                ifStillHand = false;
+                                                ifStillHandle = false;
                                                 break;
                                             }
                                         }
@@ -463,7 +459,7 @@ namespace BookInfoCollection.Action
                                         {
                                             if (Convert.ToDateTime(tempCollectionItem.Value.ToString() + "-01").ToString("yyyyMMdd").CompareTo(m_Setting.BeginPressDate.ToString("yyyyMMdd")) < 0)
                                             {
-                                                ifStillHand = false;
+                                                ifStillHandle = false;
                                                 break;
                                             }
                                         }
@@ -483,7 +479,7 @@ namespace BookInfoCollection.Action
                                 double priceTemp = Convert.ToDouble(tempCollectionItem.Value.ToString());
                                 if (priceTemp < m_Setting.Price1 || priceTemp > m_Setting.Price2)
                                 {
-                                    ifStillHand = false;
+                                    ifStillHandle = false;
                                     break;
                                 }
                             }
@@ -582,7 +578,7 @@ namespace BookInfoCollection.Action
                             try
                             {
                                 rowData["FullBookName"] = rowData["BookName"];
-                                rowData["BookName"] = (DraraRia.Common.Util.GetPartWord(tempCollectionItem.Value.ToString(), m_Setting.TitleMaxLen));
+                                rowData["BookName"] = DraraRia.Common.Util.GetPartWord(tempCollectionItem.Value.ToString(), m_Setting.TitleMaxLen);
                             }
                             catch (Exception e)
                             {
@@ -598,7 +594,7 @@ namespace BookInfoCollection.Action
                                 {
                                     if (tempCollectionItem.Value.ToString() == "")
                                     {
-                                        ifStillHand = false;
+                                        ifStillHandle = false;
                                         break;
                                     }
                                 }
@@ -615,7 +611,7 @@ namespace BookInfoCollection.Action
                             {
                                 if (!m_Setting.IsRequirePress(tempCollectionItem.Value.ToString()))
                                 {
-                                    ifStillHand = false;
+                                    ifStillHandle = false;
                                     break;
                                 }
                             }
@@ -625,7 +621,7 @@ namespace BookInfoCollection.Action
                             }
                         }
 					}
-                    if (ifStillHand)
+                    if (ifStillHandle)
                     {
                         dt.Rows.Add(rowData);
                     }

@@ -87,11 +87,11 @@ namespace BookInfoCollection.Action
             {
                 if (System.Configuration.ConfigurationSettings.AppSettings["SoftType"] == "1")
                 {
-                    return (OEMSoft)new QuanoLorOEM();
+                    return new QuanoLorOEM();
                 }
                 else
                 {
-                    return (OEMSoft)new RenveRixOEM();
+                    return new RenveRixOEM();
                 }
             }
         }

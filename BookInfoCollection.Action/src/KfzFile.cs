@@ -71,22 +71,19 @@ namespace BookInfoCollection.Action
         /// </summary>
         public void CreateKfzDataFile()
         {
-            DataTable dataFileDT = m_DataSourceDT;
-            string kfzDataFileName = m_KfzDataFileName;
-
             #region "数据过多则分文件存储"
             int fileIndex = 1;
             int fileCount;
 
-            int c = m_KfzSetting.FileMaxRecordCount;
+            int fileMaxRecordCount = m_KfzSetting.FileMaxRecordCount;
             int rowCount = m_EndPos - m_BeginPos + 1; //只写入 BeginPos 到 EndPos 的行
-            if (rowCount % c == 0)
+            if (rowCount % fileMaxRecordCount == 0)
             {
-                fileCount = rowCount / c;
+                fileCount = rowCount / fileMaxRecordCount;
             }
             else
             {
-                fileCount = rowCount / c + 1;
+                fileCount = rowCount / fileMaxRecordCount + 1;
             }
             #endregion
 
@@ -94,13 +91,10 @@ namespace BookInfoCollection.Action
             {
                 string templateFilePath = Global.SystemDataPath + @"\Other\Sample.xls";
                 string dataFileName = Application.StartupPath + @"\Data\Other\Kongfuzi_" + fileIndex + @"_"
-                    + kfzDataFileName + @".xls";
+                    + m_KfzDataFileName + @".xls";
 
                 string strConn = "Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + dataFileName + ";" + "Extended Properties=Excel 8.0;";
-                OleDbCommand myCmd;
-
-
-                myCmd = new OleDbCommand();
+                OleDbCommand myCmd = new OleDbCommand();
                 StringBuilder valueString = new StringBuilder();
                 System.IO.File.Copy(templateFilePath, dataFileName);
 
@@ -113,7 +107,7 @@ namespace BookInfoCollection.Action
 
 
 
-                for (int i = m_BeginPos + (fileIndex - 1) * c; i < m_BeginPos + fileIndex * c; i++)
+                for (int i = m_BeginPos + (fileIndex - 1) * fileMaxRecordCount; i < m_BeginPos + fileIndex * fileMaxRecordCount; i++)
                 {
                     if (i > m_EndPos)
                     {
@@ -122,7 +116,7 @@ namespace BookInfoCollection.Action
                     string publishDate;
                     try
                     {
-                        publishDate = System.Convert.ToDateTime(dataFileDT.Rows[i]["CreateDate"].ToString().Replace(".", "-") + "-01").ToString("yyyy-MM-dd");
+                        publishDate = System.Convert.ToDateTime(m_DataSourceDT.Rows[i]["CreateDate"].ToString().Replace(".", "-") + "-01").ToString("yyyy-MM-dd");
                     }
                     catch
                     {
@@ -132,32 +126,32 @@ namespace BookInfoCollection.Action
                     valueString.Remove(0, valueString.Length);
                     myCmd.Parameters.Clear();
                     //种类
-                    AddValue(myCmd, valueString, "" + m_KfzSetting.BookType);
+                    AddValue(myCmd, valueString, m_KfzSetting.BookType);
 
                     //书名
 
                     //datatable 根据数据源格式修改而改变。
-                    AddValue(myCmd, valueString, m_KfzSetting.BookPrefix + dataFileDT.Rows[i]["BookName"].ToString());
+                    AddValue(myCmd, valueString, m_KfzSetting.BookPrefix + m_DataSourceDT.Rows[i]["BookName"].ToString());
                     //作者
-                    AddValue(myCmd, valueString, dataFileDT.Rows[i]["Author"].ToString().Trim());
+                    AddValue(myCmd, valueString, m_DataSourceDT.Rows[i]["Author"].ToString().Trim());
                     //出版社
-                    AddValue(myCmd, valueString, dataFileDT.Rows[i]["PressName"].ToString().Trim());
+                    AddValue(myCmd, valueString, m_DataSourceDT.Rows[i]["PressName"].ToString().Trim());
                     //出版时间
                     AddValue(myCmd, valueString, publishDate);
                     //印刷时间
                     AddValue(myCmd, valueString, publishDate);
                     //页数
-                    AddValue(myCmd, valueString, dataFileDT.Rows[i]["BookCount"].ToString().Trim());
+                    AddValue(myCmd, valueString, m_DataSourceDT.Rows[i]["BookCount"].ToString().Trim());
                     //印张
                     AddValue(myCmd, valueString, "");
                     //开本
                     AddValue(myCmd, valueString, "");
                     //装订
-                    AddValue(myCmd, valueString, dataFileDT.Rows[i]["Package"].ToString().Trim());
+                    AddValue(myCmd, valueString, m_DataSourceDT.Rows[i]["Package"].ToString().Trim());
                     //印量(千)
                     try
                     {
-                        AddValue(myCmd, valueString, dataFileDT.Rows[i]["PrintCount"].ToString().Trim());
+                        AddValue(myCmd, valueString, m_DataSourceDT.Rows[i]["PrintCount"].ToString().Trim());
                     }
                     catch
                     {
@@ -166,29 +160,29 @@ namespace BookInfoCollection.Action
                     //品相(1全新,2九五,3九成,4九成以下)
                     AddValue(myCmd, valueString, "0");
                     //原价
-                    AddValue(myCmd, valueString, dataFileDT.Rows[i]["Price"].ToString().Trim());
+                    AddValue(myCmd, valueString, m_DataSourceDT.Rows[i]["Price"].ToString().Trim());
                     //售价
                     if (m_PriceType == 0)
                     {
-                        AddValue(myCmd, valueString, (System.Convert.ToDouble(dataFileDT.Rows[i]["Price"].ToString()) * m_KfzSetting.Discount).ToString("F2"));
+                        AddValue(myCmd, valueString, (System.Convert.ToDouble(m_DataSourceDT.Rows[i]["Price"].ToString()) * m_KfzSetting.Discount).ToString("F2"));
                     }
                     else if (m_PriceType == 1)
                     {
-                        AddValue(myCmd, valueString, (System.Convert.ToDouble(dataFileDT.Rows[i]["CheapPrice"].ToString()) * m_KfzSetting.Discount).ToString("F2"));
+                        AddValue(myCmd, valueString, (System.Convert.ToDouble(m_DataSourceDT.Rows[i]["CheapPrice"].ToString()) * m_KfzSetting.Discount).ToString("F2"));
                     }
                     else
                     {
-                        AddValue(myCmd, valueString, (System.Convert.ToDouble(dataFileDT.Rows[i]["VipPrice"].ToString()) * m_KfzSetting.Discount).ToString("F2"));
+                        AddValue(myCmd, valueString, (System.Convert.ToDouble(m_DataSourceDT.Rows[i]["VipPrice"].ToString()) * m_KfzSetting.Discount).ToString("F2"));
                     }
                     //库存
-                    AddValue(myCmd, valueString, "" + m_KfzSetting.Stock);
+                    AddValue(myCmd, valueString, m_KfzSetting.Stock);
                     //备注及描写
-                    AddValue(myCmd, valueString, GetRemark(dataFileDT.Rows[i]).Trim());
+                    AddValue(myCmd, valueString, GetRemark(m_DataSourceDT.Rows[i]).Trim());
 
                     //是否新书
                     AddValue(myCmd, valueString, "1");
                     //ISBN号
-                    AddValue(myCmd, valueString, dataFileDT.Rows[i]["Code"].ToString().Trim());
+                    AddValue(myCmd, valueString, m_DataSourceDT.Rows[i]["Code"].ToString().Trim());
 
                     string sqlStr = @"INSERT INTO [test1$] (" + colString + " ) VALUES(" + valueString + ")";
                     myCmd.CommandText = sqlStr;
@@ -208,32 +202,31 @@ namespace BookInfoCollection.Action
             valueString.Append("?");
             cmd.Parameters.AddWithValue("@p" + cmd.Parameters.Count, value ?? "");
         }
-        private string GetRemark(DataRow dateDR)
+        private string GetRemark(DataRow dataDR)
         {
-            String remark = null;
             string remarkModel = "作者：[Author]<br>品号：[Code]<br>";
             remarkModel += "开本：[BookStyle]<br>出版社：[PressName]<br>";
             remarkModel += "出版日期：[CreateDate]<br>定价：[Price]元<br>";
             remarkModel += "条码：[Code]<br>商品特征：常销书<br>";
-            remark = remarkModel;
-            remark = remark.Replace("[Code]", dateDR["Code"].ToString().Trim());
-            remark = remark.Replace("[Author]", dateDR["Author"].ToString().Trim());
+            string remark = remarkModel;
+            remark = remark.Replace("[Code]", dataDR["Code"].ToString().Trim());
+            remark = remark.Replace("[Author]", dataDR["Author"].ToString().Trim());
             remark = remark.Replace("[Type]", "");
             remark = remark.Replace("[BookStyle]", "");
-            remark = remark.Replace("[Package]", dateDR["Package"].ToString().Trim());
-            remark = remark.Replace("[PressName]", dateDR["PressName"].ToString().Trim());
-            remark = remark.Replace("[CreateDate]", dateDR["CreateDate"].ToString().ToString());
+            remark = remark.Replace("[Package]", dataDR["Package"].ToString().Trim());
+            remark = remark.Replace("[PressName]", dataDR["PressName"].ToString().Trim());
+            remark = remark.Replace("[CreateDate]", dataDR["CreateDate"].ToString());
             remark = remark.Replace("[PrintBookCount]", "");
-            remark = remark.Replace("[Remark]", dateDR["Remark"].ToString().Trim());
-            remark = remark.Replace("[Price]", dateDR["Price"].ToString().Trim());
+            remark = remark.Replace("[Remark]", dataDR["Remark"].ToString().Trim());
+            remark = remark.Replace("[Price]", dataDR["Price"].ToString().Trim());
             try
             {
-                remark = remark.Replace("[PrintCount]", dateDR["PrintCount"].ToString().Trim());
+                remark = remark.Replace("[PrintCount]", dataDR["PrintCount"].ToString().Trim());
             }
             catch
             {
             }
-            remark = remark.Replace("[PrintVersion]", dateDR["PrintVersion"].ToString().Trim());
+            remark = remark.Replace("[PrintVersion]", dataDR["PrintVersion"].ToString().Trim());
             remark = remark.Replace("[Kind]", "");
             return remark;
         }

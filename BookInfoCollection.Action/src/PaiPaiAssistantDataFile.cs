@@ -132,7 +132,7 @@ namespace BookInfoCollection.Action
                     {
                         if (isPriceUpdateUser == true && System.Configuration.ConfigurationSettings.AppSettings["IfShowPrice"] == "1")
                         {
-                            tempData = tempData.Replace("[PriceStock]", "<img src='" + GetImgeUrl(url, bookName, code, sellPrice, priceUpdateUserID) + "'/><br>");
+                            tempData = tempData.Replace("[PriceStock]", "<img src='" + GetImageUrl(url, bookName, code, sellPrice, priceUpdateUserID) + "'/><br>");
                         }
                         else
                         {
@@ -151,7 +151,7 @@ namespace BookInfoCollection.Action
         {
             return UserRegiter.GetPriceUrl();
         }
-        private string GetImgeUrl(string url, string bookName, string code, string sellPrice, string priceUpdateUserID)
+        private string GetImageUrl(string url, string bookName, string code, string sellPrice, string priceUpdateUserID)
         {
             string imgUrl = GetWebsiteUrl() + "/pss/PriceStock.aspx?p=[p]&u=[u]&w=[w]&n=[n]&c=[c]&sp=[sp]";
             string productId = Regex.Replace(url, ".+product.id=", "");

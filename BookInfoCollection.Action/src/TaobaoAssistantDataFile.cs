@@ -120,7 +120,7 @@ namespace BookInfoCollection.Action
             DataRow newData = dataFileDT.NewRow();
 
             string newValue;
-            string colunName;
+            string columnName;
 
             string url = "";
             string bookName ="";
@@ -149,8 +149,8 @@ namespace BookInfoCollection.Action
 
                     for (i = 0; i < m_DataSourceDT.Columns.Count; i++)
                     {
-                        colunName ="["+ m_DataSourceDT.Columns[i].Caption+"]";
-                        newValue =newValue.Replace(colunName, m_DataSourceDT.Rows[k][i].ToString());
+                        columnName ="["+ m_DataSourceDT.Columns[i].Caption+"]";
+                        newValue =newValue.Replace(columnName, m_DataSourceDT.Rows[k][i].ToString());
 
                         
                         //价格更新功能使用的字段.因价格更新使用的URL中有Url,BookName,Code,SellPrice这几个字段，
@@ -184,7 +184,7 @@ namespace BookInfoCollection.Action
                         //价格更新区
                         if (ifShowPriceAndStock && ConfigurationSettings.AppSettings["IfShowPrice"] == "1")  //是否为价格更新用户
                         {
-                            newValue = newValue.Replace("[PriceStock]","<img src='"+GetImgeUrl(url,bookName,code,sellPrice,priceUpdateUserID)+"'/><br>");
+                            newValue = newValue.Replace("[PriceStock]","<img src='"+GetImageUrl(url,bookName,code,sellPrice,priceUpdateUserID)+"'/><br>");
                         }
                         else
                         {
@@ -196,7 +196,7 @@ namespace BookInfoCollection.Action
 
                         //典藏推荐
                         newValue = newValue.Replace("[ZCRecommend]",
-                            "<img src='"+GetRecommendImgeUrl(url,bookName, code,sellPrice,priceUpdateUserID)+"'/>");
+                            "<img src='"+GetRecommendImageUrl(url,bookName, code,sellPrice,priceUpdateUserID)+"'/>");
 
                         //每条记录中插入防盗用标记
                         newValue += Util.GetUserFlag(k);
@@ -237,9 +237,9 @@ namespace BookInfoCollection.Action
             return UserRegiter.GetPriceUrl();
         }
         //创建价格更新的URL
-        private string GetImgeUrl(string url,string bookName, string code,string sellPrice,string priceUpdateUserID)
+        private string GetImageUrl(string url,string bookName, string code,string sellPrice,string priceUpdateUserID)
         {
-            string imgeUrl = GetWebsiteUrl()+"/pss/PriceStock.aspx?p=[p]&u=[u]&w=[w]&n=[n]&c=[c]&sp=[sp]";
+            string imageUrl = GetWebsiteUrl()+"/pss/PriceStock.aspx?p=[p]&u=[u]&w=[w]&n=[n]&c=[c]&sp=[sp]";
 
             //处理当当
             string productid = Regex.Replace(url, @".+product.id=", "");
@@ -250,32 +250,32 @@ namespace BookInfoCollection.Action
 
             productid = Regex.Replace(productid, @"&.+", "");
 
-            imgeUrl = imgeUrl.Replace("[p]", productid);
-            imgeUrl = imgeUrl.Replace("[u]", priceUpdateUserID);
+            imageUrl = imageUrl.Replace("[p]", productid);
+            imageUrl = imageUrl.Replace("[u]", priceUpdateUserID);
 
             //去除特殊字符串
-            imgeUrl = imgeUrl.Replace("[n]", HtmlPage.GetFormatCodeText(bookName,65001));
-            imgeUrl = imgeUrl.Replace("[c]", HtmlPage.GetFormatCodeText(code, 65001));
-            imgeUrl = imgeUrl.Replace("[sp]", sellPrice);
+            imageUrl = imageUrl.Replace("[n]", HtmlPage.GetFormatCodeText(bookName,65001));
+            imageUrl = imageUrl.Replace("[c]", HtmlPage.GetFormatCodeText(code, 65001));
+            imageUrl = imageUrl.Replace("[sp]", sellPrice);
 
 
             if (url.IndexOf("dangdang.com") != -1)
             {
                 //当当
-                imgeUrl = imgeUrl.Replace("[w]", "1");
+                imageUrl = imageUrl.Replace("[w]", "1");
             }
             else
             {
-                imgeUrl = imgeUrl.Replace("[w]", "0");
+                imageUrl = imageUrl.Replace("[w]", "0");
             }
 
-            return imgeUrl;
+            return imageUrl;
         }
 
         //创建推荐图书的url
-        private string GetRecommendImgeUrl(string url, string bookName, string code, string sellPrice, string priceUpdateUserID)
+        private string GetRecommendImageUrl(string url, string bookName, string code, string sellPrice, string priceUpdateUserID)
         {
-            string imgeUrl = GetWebsiteUrl() + "/pss/Recommend.aspx?p=[p]&u=[u]&w=[w]&n=[n]&c=[c]&sp=[sp]";
+            string imageUrl = GetWebsiteUrl() + "/pss/Recommend.aspx?p=[p]&u=[u]&w=[w]&n=[n]&c=[c]&sp=[sp]";
 
             string productid = Regex.Replace(url, @".+product.id=", "");
             
@@ -286,23 +286,23 @@ namespace BookInfoCollection.Action
 
             productid = Regex.Replace(productid, @"&.+", "");
 
-            imgeUrl = imgeUrl.Replace("[p]", productid);
-            imgeUrl = imgeUrl.Replace("[u]", priceUpdateUserID);
-            imgeUrl = imgeUrl.Replace("[n]", HtmlPage.GetFormatCodeText(bookName, 65001));
-            imgeUrl = imgeUrl.Replace("[c]", HtmlPage.GetFormatCodeText( code, 65001));
-            imgeUrl = imgeUrl.Replace("[sp]", sellPrice);
+            imageUrl = imageUrl.Replace("[p]", productid);
+            imageUrl = imageUrl.Replace("[u]", priceUpdateUserID);
+            imageUrl = imageUrl.Replace("[n]", HtmlPage.GetFormatCodeText(bookName, 65001));
+            imageUrl = imageUrl.Replace("[c]", HtmlPage.GetFormatCodeText( code, 65001));
+            imageUrl = imageUrl.Replace("[sp]", sellPrice);
 
             if (url.IndexOf("dangdang.com") != -1)
             {
                 //当当
-                imgeUrl = imgeUrl.Replace("[w]", "1");
+                imageUrl = imageUrl.Replace("[w]", "1");
             }
             else
             { 
-                imgeUrl = imgeUrl.Replace("[w]", "0"); 
+                imageUrl = imageUrl.Replace("[w]", "0"); 
             }
 
-            return imgeUrl;
+            return imageUrl;
         }
 
 		private string GetFilterContext(string context)

@@ -11,7 +11,7 @@ namespace BookInfoCollection.Action
 	/// </summary>
 	public class TaobaoCategoryCollection
 	{
-		//坍筐钮的URL
+		//淘宝类目的URL
 		private const string CategoryURL ="http://upload.taobao.com/auction/publish/publish.htm?auction_type=b&auth_alert=true";
 		private const int CodePage=54936;
 
@@ -59,7 +59,7 @@ namespace BookInfoCollection.Action
 		private string GetCategoryContext()
 		{
 			string fileName = System.Windows.Forms.Application.StartupPath+"\\SystemData\\TaobaoCategory.txt";
-            return Util.GetFileContext(fileName, (Int32)CodePage);
+            return Util.GetFileContext(fileName, CodePage);
 		}
 
 		[System.Diagnostics.Conditional("DEBUG")]

@@ -99,13 +99,13 @@ namespace BookInfoCollection.Action
 
             try
             {
-                char[] blockDate = new char[12800];
-                int count = sr.Read(blockDate, 0, 12800);
+                char[] blockData = new char[12800];
+                int count = sr.Read(blockData, 0, 12800);
                 while (count > 0)
                 {
-                    string dataRead = new string(blockDate, 0, count);
+                    string dataRead = new string(blockData, 0, count);
                     fileContext +=dataRead.ToString();
-                    count = sr.Read(blockDate, 0, 12800);
+                    count = sr.Read(blockData, 0, 12800);
                 }
             }
             catch (System.Exception)
@@ -129,7 +129,7 @@ namespace BookInfoCollection.Action
         {
             try
             {
-                double nValue = Convert.ToDouble(textValue);
+                Convert.ToDouble(textValue);
             }
             catch
             {
@@ -194,13 +194,13 @@ namespace BookInfoCollection.Action
         /// <param name="url"></param>
         public static void OpenUrl(string url)
         {
-            Process OpenUrl = new Process();
+            Process browserProcess = new Process();
             try
             {
-                OpenUrl.StartInfo.UseShellExecute = false;
-                OpenUrl.StartInfo.FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Internet Explorer\\IEXPLORE.exe";
-                OpenUrl.StartInfo.Arguments = " -new \"" + (url ?? "").Replace("\"", "%22") + "\"";
-                OpenUrl.Start();
+                browserProcess.StartInfo.UseShellExecute = false;
+                browserProcess.StartInfo.FileName = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Internet Explorer\\IEXPLORE.exe";
+                browserProcess.StartInfo.Arguments = " -new \"" + (url ?? "").Replace("\"", "%22") + "\"";
+                browserProcess.Start();
             }
             catch (Exception)
             {

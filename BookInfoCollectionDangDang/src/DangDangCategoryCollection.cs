@@ -42,8 +42,8 @@ namespace BookInfoCollectionDangDang {
 			for(int i=0;i<categoryAL.Count;i++) {
 				nowCategory=new O_Category();
 
-				nowCategory.Text=Util.DeleteEnter( ((Group)((GroupCollection)categoryAL[i])["Text"]).ToString()).Trim();
-				nowCategory.Url="http://list.dangdang.com/"+((Group)((GroupCollection)categoryAL[i])["URL"]).ToString();
+				nowCategory.Text=Util.DeleteEnter( ((GroupCollection)categoryAL[i])["Text"].ToString()).Trim();
+				nowCategory.Url="http://list.dangdang.com/"+((GroupCollection)categoryAL[i])["URL"].ToString();
 			
 				nowCategory.Text=Regex.Replace(nowCategory.Text,"<[^<]*>","");
 				m_CollectionDataAL.Add(nowCategory);

@@ -311,7 +311,6 @@ namespace BookInfoCollectionDangDang {
 					m_NowCollectionTemplate.CategoryText=cmbCategory1.Text;
 					m_NowCollectionTemplate.BigCategoryText=cmbCategory1.Text;
 				}
-				int nUrlLen=m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Length;
 				if(cmbCollectionType.SelectedIndex==0) {
 					m_NowCollectionTemplate.UrlTemplate.TempalteUrl=m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Replace(".htm","_PPageNum_S6_T2.htm");
 				}

@@ -27,8 +27,7 @@ namespace BookInfoCollectionDangDang2
 			//组头
 			string groupsRegex = @"href=.(?<URL>[^< ]*). name=.linkCatalog.>(?<Text>.{0,40})</a>";
 
-			ArrayList groups;
-			groups = DraraRia.Common.ParseContext.GetHandleGroupResult(htmlContext, groupsRegex);
+			ArrayList groups = DraraRia.Common.ParseContext.GetHandleGroupResult(htmlContext, groupsRegex);
 
 
 			O_Category category = new O_Category();

@@ -297,7 +297,6 @@ namespace BookInfoCollectionDangDang2
                 m_NowCollectionTemplate.CategoryText = cmbCategory1.Text;
                 m_NowCollectionTemplate.BigCategoryText = cmbCategory1.Text;
             }
-            int len = m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Length;
             if(this.cmbCollectionType.SelectedIndex == 0)
             {
                 m_NowCollectionTemplate.UrlTemplate.TempalteUrl = m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Replace(".htm", "_PPageNum_S6_T2.htm");

@@ -23,7 +23,7 @@ namespace BookInfoCollectionJoyo2
 		{
 			m_NowUCCollectionCondition=null;
 		}
-		#region IWebsiteTempalte 成员
+		#region IWebsiteTemplate 成员
 		public string Url
 		{
 			get
@@ -409,7 +409,7 @@ namespace BookInfoCollectionJoyo2
             InitCombox(category, this.cmbCategoryList);
 		}
 
-        private void InitCombox(string template, ComboBox _ComboBox)
+        private void InitCombox(string template, ComboBox nowComboBox)
         {
             string[] strArrayTep=template.Split(',');
             DataTable dtTemp = new DataTable();
@@ -428,10 +428,10 @@ namespace BookInfoCollectionJoyo2
                 dtTemp.Rows.Add(drTemp);
             }
 
-            _ComboBox.DisplayMember = "Text";
-            _ComboBox.ValueMember = "Value";
-            _ComboBox.DataSource = dtTemp;
-            _ComboBox.SelectedIndex = 0;
+            nowComboBox.DisplayMember = "Text";
+            nowComboBox.ValueMember = "Value";
+            nowComboBox.DataSource = dtTemp;
+            nowComboBox.SelectedIndex = 0;
         }
 
 		#region 此约条件重载
@@ -442,14 +442,10 @@ namespace BookInfoCollectionJoyo2
 		public override O_CollectionTemplate GetCollectionTemplate()
 		{
 			#region 加载模板
-			#region 先加载一个模板数据(用于实验)
-			System.Reflection.Assembly thisExe;
-			Stream tempStream=null;
-			thisExe = System.Reflection.Assembly.GetExecutingAssembly();
+			System.Reflection.Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 			//在工程下创建一个 tempXml资源
-			tempStream = thisExe.GetManifestResourceStream("BookInfoCollectionJoyo2.JoyoTemplate.xml");
+			Stream tempStream = thisExe.GetManifestResourceStream("BookInfoCollectionJoyo2.JoyoTemplate.xml");
 			m_NowCollectionTemplate=new ParseTemplateXml(tempStream).GetCollectionTemplateInfo();
-			#endregion
 			#endregion
 
 			#region 此约条件方法
@@ -457,7 +453,7 @@ namespace BookInfoCollectionJoyo2
             m_NowCollectionTemplate.UrlTemplate.TempalteUrl += "&browse_node=[browse_node]&price_up=[price_up]&prive_down=[prive_down]&list_price_up=[list_price_up]&list_price_down=[list_price_down]&discount=[discount]&publish_time_up_year=[publish_time_up_year]";
             m_NowCollectionTemplate.UrlTemplate.TempalteUrl += "&publish_time_up_month=[publish_time_up_month]&publish_time_down_year=[publish_time_down_year]&publish_time_down_month=[publish_time_down_month]&onshelf_time=[onshelf_time]&imageField.x=26&imageField.y=6";
 
-			m_NowCollectionTemplate.UrlTemplate.TempalteUrl=m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Replace("[publisher]",HtmlPage.GetFormatCodeText((this.txtPressName.Text.Trim()),65001));
+			m_NowCollectionTemplate.UrlTemplate.TempalteUrl=m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Replace("[publisher]",HtmlPage.GetFormatCodeText(this.txtPressName.Text.Trim(),65001));
             m_NowCollectionTemplate.UrlTemplate.TempalteUrl = m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Replace("[browse_node]", this.cmbCategoryList.SelectedValue.ToString());
             m_NowCollectionTemplate.UrlTemplate.TempalteUrl = m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Replace("[price_up]", txtJoyoBeginPrice.Text.Trim());
             m_NowCollectionTemplate.UrlTemplate.TempalteUrl = m_NowCollectionTemplate.UrlTemplate.TempalteUrl.Replace("[prive_down]", txtJoyoEndPrice.Text.Trim());

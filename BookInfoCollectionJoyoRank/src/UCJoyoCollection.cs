@@ -183,9 +183,7 @@ namespace BookInfoCollectionJoyoRank
         #region 实现方法
         public override O_CollectionTemplate GetCollectionTemplate()
         {
-            Stream fsTempReader = null;
-
-            fsTempReader = Assembly.GetExecutingAssembly().GetManifestResourceStream("BookInfoCollectionJoyoRank.JoyoTemplate.xml");
+            Stream fsTempReader = Assembly.GetExecutingAssembly().GetManifestResourceStream("BookInfoCollectionJoyoRank.JoyoTemplate.xml");
 
             ParseTemplateXml xmlParser = new ParseTemplateXml(fsTempReader);
             m_NowCollectionTemplate = xmlParser.GetCollectionTemplateInfo();

@@ -118,7 +118,6 @@ namespace BookInfoCollection.Action.Collection
 		/// </summary>
 		public void Collection()
 		{
-			//Prepare
 			int tmpProgressCount, tmpSerialNO;
 			bool requireConnectWithTimeSpace = UserRegiter.IsDangDangLimitUser();
 			bool requireExit = false;
@@ -151,7 +150,7 @@ namespace BookInfoCollection.Action.Collection
 				Util.WriteLog("DataCollection","Collection",nowUrl);
 
 				Util.WriteLog("","","采集数量:" + tmpSerialNO);
-				//Step1:抓页面 
+				//抓页面
 				while (true)
 				{//出错时等待后重新抓取，最多重试15次
 					try
@@ -226,7 +225,7 @@ namespace BookInfoCollection.Action.Collection
 					m_LastCollectionCount = handleResult.Count;
 				}
 				
-				//Step2:遍历结果和模板，依次抓取所有子项，并存入al
+				//遍历结果和模板，依次抓取所有子项，并存入al
 				for (int j = 0; j < handleResult.Count; j++)
 				{ //对每一条数据进行存储。
 					bool requireAdd = true;
@@ -237,7 +236,6 @@ namespace BookInfoCollection.Action.Collection
 					}
 					ArrayList tmpDataAL = new ArrayList();
 
-					//Exce:DataCollection
 					string nowHandleResult = handleResult[j].ToString(); //According nowHandleResult to handle
 
 					if (m_NowCollectionHandle != null)
@@ -618,8 +616,7 @@ namespace BookInfoCollection.Action.Collection
 		{
 			if(!m_UrlHT.ContainsKey(url))
 			{
-				string tmpResult;
-				tmpResult = HtmlPage.GetPageContextByGet(url,m_NowCollectionTemplate.CodePage);  //如果没有这个地址才进行处理
+				string tmpResult = HtmlPage.GetPageContextByGet(url,m_NowCollectionTemplate.CodePage);  //如果没有这个地址才进行处理
 				if(m_UrlHT.Count == MaxSaveUrlCount)
 				{
 					m_UrlHT.Clear(); //到达一定数量那么就把前面的清空
