@@ -182,7 +182,7 @@ namespace BookInfoCollection.Action
                             TaobaoAssistantDataFile dataFile = new TaobaoAssistantDataFile(dt, templateFileName, dataFileName);
                             dataFile.ImagePath = this.m_ImagePath;
                             dataFile.BeginPos = (beginCount-1) * recordCount;
-                            dataFile.EndPos = beginCount * recordCount;
+                            dataFile.EndPos = beginCount * recordCount - 1;
                             dataFile.NOUseKeyWord = m_Setting.NOUseKeyWord;
                             dataFile.CreateAssistantDataFile();
                             beginCount++;
@@ -213,7 +213,7 @@ namespace BookInfoCollection.Action
                             dataFile.CreateFileType = 3;
                             dataFile.ImagePath = this.m_ImagePath;
                             dataFile.BeginPos = (beginCount - 1) * recordCount;
-                            dataFile.EndPos = beginCount * recordCount;
+                            dataFile.EndPos = beginCount * recordCount - 1;
                             dataFile.NOUseKeyWord = m_Setting.NOUseKeyWord;
                             dataFile.CreateAssistantDataFile();
                             beginCount++;
@@ -244,7 +244,7 @@ namespace BookInfoCollection.Action
                             dataFile.CreateFileType = 1;
                             dataFile.ImagePath = this.m_ImagePath;
                             dataFile.BeginPos = (beginCount - 1) * recordCount;
-                            dataFile.EndPos = beginCount * recordCount;
+                            dataFile.EndPos = beginCount * recordCount - 1;
                             dataFile.NOUseKeyWord = m_Setting.NOUseKeyWord;
                             dataFile.CreateAssistantDataFile();
                             beginCount++;
@@ -275,7 +275,7 @@ namespace BookInfoCollection.Action
                             dataFile.CreateFileType = 1;
                             dataFile.ImagePath = this.m_ImagePath;
                             dataFile.BeginPos = (beginCount - 1) * recordCount;
-                            dataFile.EndPos = beginCount * recordCount;
+                            dataFile.EndPos = beginCount * recordCount - 1;
                             dataFile.NOUseKeyWord = m_Setting.NOUseKeyWord;
                             dataFile.CreateAssistantDataFile();
                             beginCount++;
@@ -306,7 +306,7 @@ namespace BookInfoCollection.Action
                             dataFile.CreateFileType = 4;
                             dataFile.ImagePath = this.m_ImagePath;
                             dataFile.BeginPos = (beginCount - 1) * recordCount;
-                            dataFile.EndPos = beginCount * recordCount;
+                            dataFile.EndPos = beginCount * recordCount - 1;
                             dataFile.NOUseKeyWord = m_Setting.NOUseKeyWord;
                             dataFile.CreateAssistantDataFile();
                             beginCount++;
@@ -336,7 +336,7 @@ namespace BookInfoCollection.Action
 							PaiPaiAssistantDataFile dataFile = new PaiPaiAssistantDataFile(dt, templateFileName, dataFileName);
 							dataFile.ImagePath = this.m_ImagePath;
 							dataFile.BeginPos = (beginCount-1) * recordCount;
-							dataFile.EndPos = beginCount * recordCount;
+							dataFile.EndPos = beginCount * recordCount - 1;
 							dataFile.CreateAssistantDataFile();
 							beginCount++;
 						}
